@@ -34,8 +34,10 @@ internal partial class Module1
 	[FixedAddressValueType]
 	internal static Progress s_fourthProgress;
 
+	// The exit list's entries are function pointers, but the field is a plain pointer: Mono
+	// cannot lay out a field whose type is a pointer to a function pointer.
 	[FixedAddressValueType]
-	internal unsafe static delegate*<void>* __onexitend_app_domain;
+	internal unsafe static void* __onexitend_app_domain;
 
 	[FixedAddressValueType]
 	internal unsafe static void* s_lockHandle;
@@ -47,7 +49,7 @@ internal partial class Module1
 	internal static ulong __exit_list_size_app_domain;
 
 	[FixedAddressValueType]
-	internal unsafe static delegate*<void>* __onexitbegin_app_domain;
+	internal unsafe static void* __onexitbegin_app_domain;
 
 	[DllImport("KERNEL32.dll", EntryPoint = "DecodePointer")]
 	[SuppressUnmanagedCodeSecurity]

@@ -609,7 +609,7 @@ public unsafe partial class WpfImage : IDisposable
         {
             System.Windows.Point position = e.GetPosition(m_container);
             position = PresentationSource.FromVisual(m_container).CompositionTarget.TransformToDevice.Transform(position);
-            System.Windows.Forms.MouseEventArgs e2 = new System.Windows.Forms.MouseEventArgs(InputConversion.GetMouseButtons(e), 0, (int)position.X, (int)position.Y, 0);
+            System.Windows.Forms.MouseEventArgs e2 = new System.Windows.Forms.MouseEventArgs(Module1.ToFormsMouseButtons(e), 0, (int)position.X, (int)position.Y, 0);
             m_interop.OnMouseEnter(e2);
         }
     }
@@ -620,7 +620,7 @@ public unsafe partial class WpfImage : IDisposable
         {
             System.Windows.Point position = e.GetPosition(m_container);
             position = PresentationSource.FromVisual(m_container).CompositionTarget.TransformToDevice.Transform(position);
-            System.Windows.Forms.MouseEventArgs e2 = new System.Windows.Forms.MouseEventArgs(InputConversion.GetMouseButtons(e), 0, (int)position.X, (int)position.Y, 0);
+            System.Windows.Forms.MouseEventArgs e2 = new System.Windows.Forms.MouseEventArgs(Module1.ToFormsMouseButtons(e), 0, (int)position.X, (int)position.Y, 0);
             m_interop.OnMouseMove(e2);
         }
     }
@@ -634,7 +634,7 @@ public unsafe partial class WpfImage : IDisposable
             m_host.Focus();
             System.Windows.Point position = e.GetPosition(m_container);
             position = PresentationSource.FromVisual(m_container).CompositionTarget.TransformToDevice.Transform(position);
-            System.Windows.Forms.MouseEventArgs e2 = new System.Windows.Forms.MouseEventArgs(InputConversion.GetMouseButtons(e), 0, (int)position.X, (int)position.Y, 0);
+            System.Windows.Forms.MouseEventArgs e2 = new System.Windows.Forms.MouseEventArgs(Module1.ToFormsMouseButtons(e), 0, (int)position.X, (int)position.Y, 0);
             // Saved for OnMouseUp, which picks click or double click from the value.
             m_clickCount = e.ClickCount;
             m_interop.OnMouseDown(e2);
@@ -647,7 +647,7 @@ public unsafe partial class WpfImage : IDisposable
         {
             System.Windows.Point position = e.GetPosition(m_container);
             position = PresentationSource.FromVisual(m_container).CompositionTarget.TransformToDevice.Transform(position);
-            System.Windows.Forms.MouseEventArgs mouseEventArgs = new System.Windows.Forms.MouseEventArgs(InputConversion.GetMouseButtons(e), 0, (int)position.X, (int)position.Y, 0);
+            System.Windows.Forms.MouseEventArgs mouseEventArgs = new System.Windows.Forms.MouseEventArgs(Module1.ToFormsMouseButtons(e), 0, (int)position.X, (int)position.Y, 0);
             // Only a count of exactly 2 gives a double click; a third quick press counts as a
             // plain click. The click is always reported before MouseUp.
             if (m_clickCount == 2)
@@ -668,7 +668,7 @@ public unsafe partial class WpfImage : IDisposable
         {
             System.Windows.Point position = e.GetPosition(m_container);
             position = PresentationSource.FromVisual(m_container).CompositionTarget.TransformToDevice.Transform(position);
-            System.Windows.Forms.MouseEventArgs e2 = new System.Windows.Forms.MouseEventArgs(InputConversion.GetMouseButtons(e), 0, (int)position.X, (int)position.Y, e.Delta);
+            System.Windows.Forms.MouseEventArgs e2 = new System.Windows.Forms.MouseEventArgs(Module1.ToFormsMouseButtons(e), 0, (int)position.X, (int)position.Y, e.Delta);
             m_interop.OnMouseWheel(e2);
         }
     }
@@ -690,12 +690,12 @@ public unsafe partial class WpfImage : IDisposable
             // only when the input layer reports that it used it.
             if (e.SystemKey == System.Windows.Input.Key.LeftAlt || e.SystemKey == System.Windows.Input.Key.RightAlt)
             {
-                if (m_interop.OnPreviewAltKeyDown(InputConversion.ToAltKeyEventArgs(e)))
+                if (m_interop.OnPreviewAltKeyDown(Module1.ToFormsSystemKeyEventArgs(e)))
                 {
                     e.Handled = true;
                 }
             }
-            else if (m_interop.OnPreviewKeyDown(InputConversion.ToKeyEventArgs(e)))
+            else if (m_interop.OnPreviewKeyDown(Module1.ToFormsKeyEventArgs(e)))
             {
                 e.Handled = true;
             }
@@ -708,12 +708,12 @@ public unsafe partial class WpfImage : IDisposable
         {
             if (e.SystemKey == System.Windows.Input.Key.LeftAlt || e.SystemKey == System.Windows.Input.Key.RightAlt)
             {
-                if (m_interop.OnPreviewAltKeyUp(InputConversion.ToAltKeyEventArgs(e)))
+                if (m_interop.OnPreviewAltKeyUp(Module1.ToFormsSystemKeyEventArgs(e)))
                 {
                     e.Handled = true;
                 }
             }
-            else if (m_interop.OnPreviewKeyUp(InputConversion.ToKeyEventArgs(e)))
+            else if (m_interop.OnPreviewKeyUp(Module1.ToFormsKeyEventArgs(e)))
             {
                 e.Handled = true;
             }
@@ -726,11 +726,11 @@ public unsafe partial class WpfImage : IDisposable
         {
             if (e.SystemKey == System.Windows.Input.Key.LeftAlt || e.SystemKey == System.Windows.Input.Key.RightAlt)
             {
-                m_interop.OnAltKeyUp(InputConversion.ToAltKeyEventArgs(e));
+                m_interop.OnAltKeyUp(Module1.ToFormsSystemKeyEventArgs(e));
             }
             else
             {
-                m_interop.OnKeyUp(InputConversion.ToKeyEventArgs(e));
+                m_interop.OnKeyUp(Module1.ToFormsKeyEventArgs(e));
             }
             // Key up is marked handled whenever an input layer exists, whatever that layer
             // returns.

@@ -8,6 +8,9 @@ using SpaceClaim.Geometry;
 using SpaceClaim.Modeler;
 using GdiColor = System.Drawing.Color;
 using GdiFont = System.Drawing.Font;
+using Vector2 = System.Numerics.Vector2;
+using Vector3 = System.Numerics.Vector3;
+using Vector4 = System.Numerics.Vector4;
 #pragma warning disable IDE1006 // Naming Styles
 
 #pragma warning disable CS0067

@@ -49,7 +49,7 @@ namespace DxWrapper
             int numberElementsToLock,
             GraphicsBufferPositionPositionColorColor buffer)
         {
-            buffer.m_ptData = (byte*) 0L;
+            buffer.m_ptData = null;
             return true;
         }
 
@@ -58,7 +58,7 @@ namespace DxWrapper
             int numberElementsToLock,
             GraphicsBufferPosDixDiyClrFlipSize buffer)
         {
-            buffer.m_ptData = (byte*) 0L;
+            buffer.m_ptData = null;
             return true;
         }
 
@@ -67,14 +67,14 @@ namespace DxWrapper
             int numberElementsToLock,
             GraphicsBufferPositionIndexed buffer)
         {
-            buffer.m_ptData = (byte*) 0L;
+            buffer.m_ptData = null;
             return true;
         }
 
         [return: MarshalAs(UnmanagedType.U1)]
         public virtual unsafe bool Lock(int numberElementsToLock, GraphicsBufferPositionColored buffer)
         {
-            buffer.m_ptData = (byte*) 0L;
+            buffer.m_ptData = null;
             return true;
         }
 
@@ -83,7 +83,7 @@ namespace DxWrapper
             int numberElementsToLock,
             GraphicsBufferTransformedColoredTextured buffer)
         {
-            buffer.m_ptData = (byte*) 0L;
+            buffer.m_ptData = null;
             return true;
         }
 
@@ -92,7 +92,7 @@ namespace DxWrapper
             int numberElementsToLock,
             GraphicsBufferTransformedColored buffer)
         {
-            buffer.m_ptData = (byte*) 0L;
+            buffer.m_ptData = null;
             return true;
         }
 
@@ -101,7 +101,7 @@ namespace DxWrapper
             int numberElementsToLock,
             GraphicsBufferPositionTextured4 buffer)
         {
-            buffer.m_ptData = (byte*) 0L;
+            buffer.m_ptData = null;
             return true;
         }
 
@@ -110,14 +110,14 @@ namespace DxWrapper
             int numberElementsToLock,
             GraphicsBufferPositionNormalTextured buffer)
         {
-            buffer.m_ptData = (byte*) 0L;
+            buffer.m_ptData = null;
             return true;
         }
 
         [return: MarshalAs(UnmanagedType.U1)]
         public virtual unsafe bool Lock(int numberElementsToLock, GraphicsBufferPositionTextured buffer)
         {
-            buffer.m_ptData = (byte*) 0L;
+            buffer.m_ptData = null;
             return true;
         }
 
@@ -126,28 +126,28 @@ namespace DxWrapper
             int numberElementsToLock,
             GraphicsBufferPositionNormalColored buffer)
         {
-            buffer.m_ptData = (byte*) 0L;
+            buffer.m_ptData = null;
             return true;
         }
 
         [return: MarshalAs(UnmanagedType.U1)]
         public virtual unsafe bool Lock(int numberElementsToLock, GraphicsBufferPositionNormal buffer)
         {
-            buffer.m_ptData = (byte*) 0L;
+            buffer.m_ptData = null;
             return true;
         }
 
         [return: MarshalAs(UnmanagedType.U1)]
         public virtual unsafe bool Lock(int numberElementsToLock, GraphicsBufferPosition buffer)
         {
-            buffer.m_ptData = (byte*) 0L;
+            buffer.m_ptData = null;
             return true;
         }
 
         [return: MarshalAs(UnmanagedType.U1)]
         public virtual unsafe bool Lock(int numberElementsToLock, GraphicsBufferTransformedTextured buffer)
         {
-            buffer.m_ptData = (byte*) 0L;
+            buffer.m_ptData = null;
             return true;
         }
 
@@ -156,7 +156,7 @@ namespace DxWrapper
             int numberElementsToLock,
             GraphicsBufferPositionColoredIndexed buffer)
         {
-            buffer.m_ptData = (byte*) 0L;
+            buffer.m_ptData = null;
             return true;
         }
 

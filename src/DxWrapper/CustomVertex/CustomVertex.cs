@@ -948,4 +948,70 @@ namespace DxWrapper.CustomVertex {
 
 	#endregion
 
+	#region PositionOnly
+
+	/// <summary>
+	/// Represents the Direct3D custom vertex format D3DFVF_XYZ: the position alone, 12 bytes.
+	/// </summary>
+	[StructLayout(LayoutKind.Sequential)]
+	public struct PositionOnly
+	{
+		public Vector3 Position;
+		static public VertexFormats Format = VertexFormats.Position;
+		unsafe static public int StrideSize = sizeof(PositionOnly);
+	}
+
+	#endregion
+
+	#region PositionColored
+
+	/// <summary>
+	/// Represents the Direct3D custom vertex format D3DFVF_XYZ|D3DFVF_DIFFUSE: position, then the
+	/// packed colour, 16 bytes.
+	/// </summary>
+	[StructLayout(LayoutKind.Sequential)]
+	public struct PositionColored
+	{
+		public Vector3 Position;
+		public uint Color;
+		static public VertexFormats Format = VertexFormats.Position | VertexFormats.Diffuse;
+		unsafe static public int StrideSize = sizeof(PositionColored);
+	}
+
+	#endregion
+
+	#region TransformedColored
+
+	/// <summary>
+	/// Represents the Direct3D custom vertex format D3DFVF_XYZRHW|D3DFVF_DIFFUSE: the transformed
+	/// position with its rhw, then the packed colour, 20 bytes.
+	/// </summary>
+	[StructLayout(LayoutKind.Sequential)]
+	public struct TransformedColored
+	{
+		public Vector4 Position;
+		public uint Color;
+		static public VertexFormats Format = VertexFormats.Transformed | VertexFormats.Diffuse;
+		unsafe static public int StrideSize = sizeof(TransformedColored);
+	}
+
+	#endregion
+
+	#region PositionColoredIndexed
+
+	/// <summary>
+	/// Position, packed colour, then the index float, 20 bytes.
+	/// </summary>
+	[StructLayout(LayoutKind.Sequential)]
+	public struct PositionColoredIndexed
+	{
+		public Vector3 Position;
+		public uint Color;
+		public float index;
+		static public VertexFormats Format = VertexFormats.Position | VertexFormats.Diffuse | VertexFormats.Index;
+		unsafe static public int StrideSize = sizeof(PositionColoredIndexed);
+	}
+
+	#endregion
+
 }

@@ -41,7 +41,7 @@ namespace DxWrapper.Generic
 			// The pointer is set to null after the first call, so disposing twice never frees the
 			// same memory twice; it is freed only when m_free is set.
 			if (ptr!=null) {
-				if (m_free) free(ptr);
+				if (m_free) Module1.free(ptr);
 				m_ptData = null;
 			}
 		}
