@@ -1095,13 +1095,14 @@ namespace DxWrapper {
         }
 
         /// <summary>
-        /// This setter returns the target just set, not the previous one as the other Set methods
-        /// do. Callers that want to restore the old target must read RenderTarget first.
+        /// Sets the render target and returns the previous one, as the other Set methods do, so
+        /// that a caller can restore it.
         /// </summary>
         public virtual Surface SetRenderTarget(int renderTargetIndex, Surface renderTarget)
         {
+            Surface previous = this.m_renderTarget;
             this.m_renderTarget = renderTarget;
-            return renderTarget;
+            return previous;
         }
 
         public virtual Surface RenderTarget
@@ -1116,9 +1117,8 @@ namespace DxWrapper {
 
         public virtual Viewport Viewport
         {
-            // The setter discards the value, so Viewport keeps returning m_viewport unchanged.
             get { return this.m_viewport; }
-            set { }
+            set { this.m_viewport = value; }
         }
 
         public virtual unsafe Surface GetBackBuffer(IntPtr handle, int width, int height)

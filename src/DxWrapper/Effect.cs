@@ -37,8 +37,9 @@ namespace DxWrapper
             return new Effect(device, (void*)1L);
         }
 
-        private void im()
+        private unsafe void im()
         {
+            this.m_ptNative = null;
         }
 
         private unsafe void io()
@@ -61,8 +62,7 @@ namespace DxWrapper
         [HandleProcessCorruptedStateExceptions]
         protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool A_0)
         {
-            // A true argument runs im and leaves the pointer set; only a false argument reaches
-            // io, which clears it.
+            // Both branches clear the pointer: im on the dispose path, io on the finalizer path.
             if (A_0)
             {
                 this.im();

@@ -130,6 +130,37 @@ public class DeviceTests
         Assert.False(device.IsThickLinePending);
     }
 
+    [Fact]
+    public void SetRenderTargetHandsBackThePreviousTarget()
+    {
+        Device device = NewDevice();
+        Surface first = device.CreateRenderTarget(4, 4, Format.A8R8G8B8, 0);
+        Surface second = device.CreateRenderTarget(8, 8, Format.A8R8G8B8, 0);
+        // Compared by reference: on failure, xunit's formatting of a Surface (a pointer field)
+        // stops Mono.
+        Assert.True(device.SetRenderTarget(0, first) == null);
+        Assert.True(device.SetRenderTarget(0, second) == first);
+        Assert.True(device.RenderTarget == second);
+    }
+
+    [Fact]
+    public void ViewportKeepsTheValueSet()
+    {
+        Device device = NewDevice();
+        Viewport viewport = new Viewport { X = 1, Y = 2, Width = 30, Height = 40, MaxZ = 1f };
+        device.Viewport = viewport;
+        Assert.Equal(viewport, device.Viewport);
+    }
+
+    [Fact]
+    public void EffectReadsDisposedAfterDispose()
+    {
+        Effect effect = Effect.Create(NewDevice());
+        Assert.False(effect.IsDisposed);
+        effect.Dispose();
+        Assert.True(effect.IsDisposed);
+    }
+
     private static double Depth(Transform4 m, double z) => (z * m.A22 + m.A32) / (z * m.A23 + m.A33);
 
     [Fact]
