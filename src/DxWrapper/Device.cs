@@ -785,14 +785,13 @@ namespace DxWrapper {
 
         public virtual bool Reset(DeviceResetType resetType, int width, int height, int quality)
         {
-            // DeviceLost and then DeviceReset are raised before the new size is stored. Handlers
-            // of both therefore still read the old Width, Height and Quality. The values are
-            // stored as passed, with no clamping here.
+            // DeviceLost handlers still read the old Width, Height and Quality; the new values are
+            // stored, as passed with no clamping, before DeviceReset, whose handlers read them.
             this.TryDeviceLost(resetType);
-            this.TryDeviceReset();
             this.m_width = width;
             this.m_height = height;
             this.m_quality = quality;
+            this.TryDeviceReset();
             return true;
         }
 
@@ -1422,9 +1421,9 @@ namespace DxWrapper {
             if (!this.m_fonts.TryGetValue(info, out proxy))
             {
                 GdiFont systemFont = new GdiFont(info.Name, size, info.Style);
-                // The GDI font's Height, its line spacing in pixels, is passed as the height. Only
-                // the face name, and no style, is taken from the GDI font.
-                Font gxFont = this.CreateFont(systemFont.Height, 0, FontWeight.Normal, 1, false, CharacterSet.Default, Precision.Default, FontQuality.ClearType, PitchAndFamily.FamilyDoNotCare, systemFont.Name);
+                // The GDI font's Height, its line spacing in pixels, is passed as the height, with
+                // the GDI font's face name and a bold weight where its style is bold.
+                Font gxFont = this.CreateFont(systemFont.Height, 0, systemFont.Bold ? FontWeight.Bold : FontWeight.Normal, 1, false, CharacterSet.Default, Precision.Default, FontQuality.ClearType, PitchAndFamily.FamilyDoNotCare, systemFont.Name);
                 // The proxy keeps both the GDI font and the device font so that Destroy can
                 // dispose both. The cached entry is reused on later calls with the same name,
                 // scaled size and style.

@@ -43,7 +43,7 @@ public class DeviceTests
         try
         {
             Assert.True(device.Reset(DeviceResetType.Minimized, 800, 600, 2));
-            Assert.Equal(new[] { "lost Minimized 640x480", "reset False 640x480" }, events);
+            Assert.Equal(new[] { "lost Minimized 640x480", "reset False 800x600" }, events);
             Assert.Equal(new[] { 800, 600, 2 }, new[] { device.Width, device.Height, device.Quality });
 
             events.Clear();
@@ -199,6 +199,28 @@ public class DeviceTests
         Assert.Same(plain, device.GetFont(-1, 1f));
         Assert.Same(plain, device.GetFont(4, 1f));
         Assert.Equal(3, device.m_fonts.Count);
+
+        WeightDevice weights = new WeightDevice();
+        weights.GetFont(Device.Arial10Bold, 1f);
+        weights.GetFont(Device.Arial10, 1f);
+        Assert.Equal(new[] { FontWeight.Bold, FontWeight.Normal }, weights.Weights.ToArray());
+    }
+
+    // Records the weight that GetFont asks CreateFont for.
+    private class WeightDevice : Device
+    {
+        public readonly List<FontWeight> Weights = new List<FontWeight>();
+
+        public unsafe WeightDevice() : base((Renderer)1, Vendor.Unknown, (void*)1)
+        {
+            m_fonts = new Dictionary<GxFontInfo, GxFontProxy>();
+        }
+
+        public override Font CreateFont(int height, int width, FontWeight weight, int miplevels, bool italic, CharacterSet charset, Precision outputPrecision, FontQuality quality, PitchAndFamily pitchFamily, string faceName)
+        {
+            Weights.Add(weight);
+            return base.CreateFont(height, width, weight, miplevels, italic, charset, outputPrecision, quality, pitchFamily, faceName);
+        }
     }
 
     [Fact]
