@@ -37,12 +37,12 @@ namespace DxWrapper
             return new Effect(device, (void*)1L);
         }
 
-        private unsafe void im()
+        private unsafe void ReleaseNative()
         {
             this.m_ptNative = null;
         }
 
-        private unsafe void io()
+        private unsafe void FinalizeNative()
         {
             this.m_ptNative = null;
         }
@@ -55,21 +55,22 @@ namespace DxWrapper
                 // Reports disposed when either this effect's native pointer or the owning device's
                 // native pointer is null, so releasing the device makes every effect bound to it
                 // read as disposed.
-                return (((this.m_ptNative != null) && (this.m_device.m_ptNative != null)) ? ((byte)0) : ((byte)1)) != 0;
+                return this.m_ptNative == null || this.m_device.m_ptNative == null;
             }
         }
         
         [HandleProcessCorruptedStateExceptions]
-        protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool A_0)
+        protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
         {
-            // Both branches clear the pointer: im on the dispose path, io on the finalizer path.
-            if (A_0)
+            // Both branches clear the pointer: ReleaseNative on the dispose path,
+            // FinalizeNative on the finalizer path.
+            if (disposing)
             {
-                this.im();
+                this.ReleaseNative();
             }
             else
             {
-                this.io();
+                this.FinalizeNative();
             }
         }
 
