@@ -20,7 +20,7 @@ namespace DxWrapper
 
         public GraphicsBuffer(int sizeInBytes)
         {
-            this.m_ptData = (byte*) new IntPtr(Module1.malloc((ulong) sizeInBytes)).ToPointer();
+            this.m_ptData = (byte*) Module1.malloc((ulong) sizeInBytes);
             this.m_inSize = sizeInBytes;
             // Marks the block as allocated by this instance so FreeData will release it. The
             // parameterless constructor leaves this false.
@@ -33,26 +33,26 @@ namespace DxWrapper
         {
             // With a null pointer FreeData returns early, so disposing this instance releases
             // nothing.
-            this.m_ptData = (byte*) 0L;
+            this.m_ptData = null;
         }
 
         void FreeData()
         {
-            void* ptData = (void*) this.m_ptData;
+            void* ptData = this.m_ptData;
             // The null check and the reset below make repeated calls harmless, so Dispose followed
             // by the finalizer never frees twice.
             if (ptData == null)
                 return;
             if (this.m_free)
                 Module1.free(ptData);
-            this.m_ptData = (byte*) 0L;
+            this.m_ptData = null;
         }
 
         ~GraphicsBuffer() => this.Dispose(false);
 
-        public IntPtr DataBuffer => new IntPtr((void*) this.m_ptData);
+        public IntPtr DataBuffer => new IntPtr(this.m_ptData);
 
-        public void* Data => (void*) this.m_ptData;
+        public void* Data => this.m_ptData;
 
         public int ElementSize => this.m_inElementSize;
 

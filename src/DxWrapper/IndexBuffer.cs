@@ -26,12 +26,12 @@ namespace DxWrapper
 
         private unsafe void ReleaseNative()
         {
-            m_ptNative = (void*)0L;
+            m_ptNative = null;
         }
 
         private unsafe void FinalizeNative()
         {
-            m_ptNative = (void*)0L;
+            m_ptNative = null;
         }
 
         /// <summary>

@@ -32,12 +32,12 @@ namespace DxWrapper
         /// </summary>
         private unsafe void ReleaseNative()
         {
-            m_ptNative = (void*) 0L;
+            m_ptNative = null;
         }
 
         private unsafe void FinalizeNative()
         {
-            m_ptNative = (void*) 0L;
+            m_ptNative = null;
         }
 
         /// <summary>
@@ -173,7 +173,7 @@ namespace DxWrapper
             GraphicsBuffer<T> buffer)
             where T : struct
         {
-            buffer.m_ptData = (byte*) 0L;
+            buffer.m_ptData = null;
             return true;
         }
 
