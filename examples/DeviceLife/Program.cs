@@ -11,7 +11,7 @@ internal static class Program
         Device.DeviceReset += value => Console.WriteLine("  DeviceReset({0})", value);
         Device.DeviceDestroying += (sender, e) => Console.WriteLine("  DeviceDestroying: Dynamic is {0}", ((Device)sender).Dynamic == null ? "null" : "set");
 
-        Device device = Device.Create(IntPtr.Zero, (Renderer)1, 640, 480, -2);
+        Device device = Device.Create(IntPtr.Zero, Renderer.Void, 640, 480, -2);
         Console.WriteLine("Create: {0} x {1}, quality {2}, renderer {3}, {4} {5}", device.Width, device.Height, device.Quality, device.Renderer, device.DeviceInfo.Renderer, device.DeviceInfo.Version);
         Console.WriteLine("Dynamic buffer: {0} bytes", device.Dynamic.Size);
 

@@ -619,7 +619,7 @@ namespace DxWrapper {
             // A negative quality is clamped to 0; for example, -2 becomes 0. Values of 0 or more
             // are kept.
             quality = quality >= 0 ? quality : 0;
-            Device device = new Device((Renderer)1, Vendor.Unknown, (void*)1);
+            Device device = new Device(Renderer.Void, Vendor.Unknown, (void*)1);
             device.m_info = new DeviceInfo(0u, "Undefined", "Void", "1.0");
             device.m_width = width;
             device.m_height = height;
@@ -1415,7 +1415,7 @@ namespace DxWrapper {
             // The size is scaled by the DPI factor before it becomes part of the cache key, so
             // each scale gets its own entry. For example, index 0 (Arial 9) at dpiScale 1.5 is
             // cached and created as Arial 13.5.
-            float size = (float)((double)info.Size * (double)dpiScale);
+            float size = info.Size * dpiScale;
             info.Size = size;
             GxFontProxy proxy;
             if (!this.m_fonts.TryGetValue(info, out proxy))

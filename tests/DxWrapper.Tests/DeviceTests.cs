@@ -13,7 +13,7 @@ using Font = DxWrapper.Font;
 
 public class DeviceTests
 {
-    private static Device NewDevice() => Device.Create(IntPtr.Zero, (Renderer)1, 640, 480, -2);
+    private static Device NewDevice() => Device.Create(IntPtr.Zero, Renderer.Void, 640, 480, -2);
 
     [Fact]
     public unsafe void DeviceLifeRaisesItsEventsInOrderAndDestroysOnce()
@@ -22,7 +22,7 @@ public class DeviceTests
         Assert.Equal(0, device.Quality);
         Assert.Equal(640, device.Width);
         Assert.Equal(480, device.Height);
-        Assert.Equal((Renderer)1, device.Renderer);
+        Assert.Equal(Renderer.Void, device.Renderer);
         Assert.Equal(0u, device.DeviceInfo.Id);
         Assert.Equal("Undefined", device.DeviceInfo.Description);
         Assert.Equal("Void", device.DeviceInfo.Renderer);
@@ -211,7 +211,7 @@ public class DeviceTests
     {
         public readonly List<FontWeight> Weights = new List<FontWeight>();
 
-        public unsafe WeightDevice() : base((Renderer)1, Vendor.Unknown, (void*)1)
+        public unsafe WeightDevice() : base(Renderer.Void, Vendor.Unknown, (void*)1)
         {
             m_fonts = new Dictionary<GxFontInfo, GxFontProxy>();
         }
