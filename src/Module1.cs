@@ -1,5 +1,5 @@
 using DxWrapper;
-using j;
+using CrtImplementationDetails;
 using SpaceClaim;
 using System;
 using System.Diagnostics;
@@ -528,13 +528,13 @@ internal partial class Module1
 	{
 		// Native startup is needed when one startup path is active and not yet done, or when the
 		// other path is active, not yet done and has no native startup under way.
-		return (ht() && !dp) || (hu() && !dv && __scrt_current_native_startup_state == 0);
+		return (HasPerProcessStartup() && !s_perProcessInitialized) || (HasNativeInitializers() && !s_nativeInitialized && __scrt_current_native_startup_state == 0);
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal static bool GetInitializedFlag()
 	{
-		return dm;
+		return s_initialized;
 	}
 
 	internal static void ResetLoadCompleted()
@@ -575,15 +575,15 @@ internal partial class Module1
 	[SecuritySafeCritical]
 	internal unsafe static void InitializeDefaultAppDomain(LanguageSupport* support)
 	{
-		SetHandleMessage((av*)support, "The C++ module failed to load while attempting to initialize the default appdomain.\n");
-		hx();
+		SetHandleMessage((HandleSlot*)support, "The C++ module failed to load while attempting to initialize the default appdomain.\n");
+		RunDefaultDomainCallback();
 	}
 
 	[DebuggerStepThrough]
 	[SecurityCritical]
 	internal unsafe static void RegisterUnloadEvents(LanguageSupport* support)
 	{
-		SetHandleMessage((av*)support, "The C++ module failed to load during registration for the unload events.\n");
+		SetHandleMessage((HandleSlot*)support, "The C++ module failed to load during registration for the unload events.\n");
 		RegisterModuleUninitializer(DomainUnload);
 	}
 
@@ -595,20 +595,20 @@ internal partial class Module1
 
 	/// <summary>
 	/// Clears the native startup flags. _cexit runs and the startup state is reset only when the
-	/// flag ds says the native runtime was started here.
+	/// flag s_nativeStartedHere says the native runtime was started here.
 	/// </summary>
 	[SecurityCritical]
 	internal unsafe static int UninitializeNative(void* cookie)
 	{
 		_exit_callback();
-		dp = false;
-		if (ds)
+		s_perProcessInitialized = false;
+		if (s_nativeStartedHere)
 		{
 			_cexit();
 			__scrt_current_native_startup_state = default(__scrt_native_startup_state);
-			ds = false;
+			s_nativeStartedHere = false;
 		}
-		dv = false;
+		s_nativeInitialized = false;
 		return 0;
 	}
 
@@ -623,11 +623,11 @@ internal partial class Module1
 		{
 			// The decrement happens before the exit callbacks run. Only the caller that brings the
 			// user count to zero performs the final native teardown.
-			bool isLastUser = global::System.Threading.Interlocked.Decrement(ref dq) == 0;
+			bool isLastUser = global::System.Threading.Interlocked.Decrement(ref s_userCount) == 0;
 			RunAppExitCallback();
 			if (isLastUser)
 			{
-				ir();
+				RunUninitializeNative();
 			}
 		}
 	}
@@ -641,11 +641,11 @@ internal partial class Module1
 		// wrapped so the original load failure is kept as the inner exception.
 		try
 		{
-			bool isLastUser = global::System.Threading.Interlocked.Decrement(ref dq) == 0;
+			bool isLastUser = global::System.Threading.Interlocked.Decrement(ref s_userCount) == 0;
 			RunAppExitCallback();
 			if (isLastUser)
 			{
-				ir();
+				RunUninitializeNative();
 			}
 		}
 		catch (Exception nestedException)
@@ -661,14 +661,14 @@ internal partial class Module1
 	[SecurityCritical]
 	internal unsafe static LanguageSupport* ConstructLanguageSupport(LanguageSupport* support)
 	{
-		AllocHandle((av*)support);
+		AllocHandle((HandleSlot*)support);
 		return support;
 	}
 
 	[SecurityCritical]
 	internal unsafe static void DestructLanguageSupport(LanguageSupport* support)
 	{
-		FreeHandle((av*)support);
+		FreeHandle((HandleSlot*)support);
 	}
 
 	[DebuggerStepThrough]
@@ -684,7 +684,7 @@ internal partial class Module1
 		{
 			// Each stage overwrites the message in the handle slot. After a failure,
 			// GetHandleMessage reports the last stage reached.
-			SetHandleMessage((av*)support, "The C++ module failed to load.\n");
+			SetHandleMessage((HandleSlot*)support, "The C++ module failed to load.\n");
 			// The increment sits in a finally block inside a constrained region, so a thread abort
 			// cannot separate the count change from setting isCounted.
 			RuntimeHelpers.PrepareConstrainedRegions();
@@ -693,10 +693,10 @@ internal partial class Module1
 			}
 			finally
 			{
-				global::System.Threading.Interlocked.Increment(ref dq);
+				global::System.Threading.Interlocked.Increment(ref s_userCount);
 				isCounted = true;
 			}
-			io(support);
+			RunLoadStages(support);
 		}
 		catch (Exception innerException)
 		{
@@ -704,7 +704,7 @@ internal partial class Module1
 			{
 				CleanupAfterFailure(support, innerException);
 			}
-			ThrowModuleLoadException(GetHandleMessage((av*)support), innerException);
+			ThrowModuleLoadException(GetHandleMessage((HandleSlot*)support), innerException);
 		}
 		catch
 		{
@@ -712,7 +712,7 @@ internal partial class Module1
 			{
 				CleanupAfterFailure(support, null);
 			}
-			ThrowModuleLoadException(GetHandleMessage((av*)support), null);
+			ThrowModuleLoadException(GetHandleMessage((HandleSlot*)support), null);
 		}
 	}
 
@@ -721,7 +721,7 @@ internal partial class Module1
 	/// AllocHandle and not yet freed, or the cast to GCHandle is invalid.
 	/// </summary>
 	[SecuritySafeCritical]
-	internal unsafe static string GetHandleMessage(av* handleSlot)
+	internal unsafe static string GetHandleMessage(HandleSlot* handleSlot)
 	{
 		long value = *(long*)handleSlot;
 		IntPtr pointer = new IntPtr(value);
@@ -731,7 +731,7 @@ internal partial class Module1
 
 	[DebuggerStepThrough]
 	[SecurityCritical]
-	internal unsafe static av* SetHandleMessage(av* handleSlot, string message)
+	internal unsafe static HandleSlot* SetHandleMessage(HandleSlot* handleSlot, string message)
 	{
 		long value = *(long*)handleSlot;
 		IntPtr pointer = new IntPtr(value);
@@ -745,7 +745,7 @@ internal partial class Module1
 	/// </summary>
 	[SecurityCritical]
 	[DebuggerStepThrough]
-	internal unsafe static void FreeHandle(av* handleSlot)
+	internal unsafe static void FreeHandle(HandleSlot* handleSlot)
 	{
 		long value = *(long*)handleSlot;
 		IntPtr pointer = new IntPtr(value);
@@ -756,7 +756,7 @@ internal partial class Module1
 
 	[SecuritySafeCritical]
 	[DebuggerStepThrough]
-	internal unsafe static av* AllocHandle(av* handleSlot)
+	internal unsafe static HandleSlot* AllocHandle(HandleSlot* handleSlot)
 	{
 		// Allocates a normal handle with no target. SetHandleMessage supplies the string later,
 		// and the handle must be released with FreeHandle.
@@ -783,7 +783,7 @@ internal partial class Module1
 	internal unsafe static void SetLockObject(object value)
 	{
 		s_lockHandle = null;
-		je(value);
+		SetLockHandleTarget(value);
 	}
 
 	[DebuggerStepThrough]
@@ -791,7 +791,7 @@ internal partial class Module1
 	[SecurityCritical]
 	internal static bool HasLock()
 	{
-		return jf() != null;
+		return GetLockObject() != null;
 	}
 
 	/// <summary>
@@ -814,12 +814,12 @@ internal partial class Module1
 	[DebuggerStepThrough]
 	internal static void ReleaseLockReference()
 	{
-		// When the last reference is released, the lock object is discarded through jg, so the
-		// next AddLockReference creates a new one.
+		// When the last reference is released, the lock object is discarded through
+		// FreeLockHandle, so the next AddLockReference creates a new one.
 		s_lockRefCount--;
 		if (s_lockRefCount == 0)
 		{
-			jg();
+			FreeLockHandle();
 		}
 	}
 
@@ -827,14 +827,14 @@ internal partial class Module1
 	[DebuggerStepThrough]
 	internal static void EnterLock()
 	{
-		global::System.Threading.Monitor.Enter(jf());
+		global::System.Threading.Monitor.Enter(GetLockObject());
 	}
 
 	[SecurityCritical]
 	[DebuggerStepThrough]
 	internal static void ExitLock()
 	{
-		global::System.Threading.Monitor.Exit(jf());
+		global::System.Threading.Monitor.Exit(GetLockObject());
 	}
 
 	/// <summary>
@@ -899,9 +899,9 @@ internal partial class Module1
 		if (InitializeLock() == true)
 		{
 			IntPtr memory = Marshal.AllocHGlobal(256);
-			fv = (delegate*<void>*)EncodePointer(memory.ToPointer());
-			fz = fv;
-			fw = 32uL;
+			__onexitbegin_m = (delegate*<void>*)EncodePointer(memory.ToPointer());
+			__onexitend_m = __onexitbegin_m;
+			__exit_list_size_m = 32uL;
 			result = 1;
 		}
 		return result;

@@ -1,11 +1,11 @@
 // Stand-in for the C++ runtime's module start that Module1's load and unload code was written
-// against: the members and types it reads, under the short names the code gives them, and a
-// module initializer that runs the load whenever DxWrapper.dll is loaded.
+// against: the members and types it reads, and a module initializer that runs the load whenever
+// DxWrapper.dll is loaded.
 using System;
 using System.Collections.Generic;
 using System.Runtime.CompilerServices;
 using System.Runtime.InteropServices;
-using j;
+using CrtImplementationDetails;
 
 namespace System.Runtime.CompilerServices
 {
@@ -26,19 +26,19 @@ internal enum __scrt_native_startup_state
 internal partial class Module1
 {
 	/// <summary>The per-process start-up has run.</summary>
-	internal static bool dp;
+	internal static bool s_perProcessInitialized;
 
 	/// <summary>The native initializers have run.</summary>
-	internal static bool dv;
+	internal static bool s_nativeInitialized;
 
 	/// <summary>The native runtime was started by this module, so its unload ends it.</summary>
-	internal static bool ds;
+	internal static bool s_nativeStartedHere;
 
 	/// <summary>The load has completed.</summary>
-	internal static bool dm;
+	internal static bool s_initialized;
 
 	/// <summary>How many loads use the module; the unload that brings it to zero ends the native part.</summary>
-	internal static int dq;
+	internal static int s_userCount;
 
 	/// <summary>uint.MaxValue: no DllMain call is under way.</summary>
 	internal static uint __scrt_native_dllmain_reason = uint.MaxValue;
@@ -49,11 +49,11 @@ internal partial class Module1
 	/// The process exit list: begin and end, both encoded, and its capacity. Like the app domain's
 	/// list, it is held as a plain pointer to function pointers.
 	/// </summary>
-	internal unsafe static void* fv;
+	internal unsafe static void* __onexitbegin_m;
 
-	internal unsafe static void* fz;
+	internal unsafe static void* __onexitend_m;
 
-	internal static ulong fw;
+	internal static ulong __exit_list_size_m;
 
 	/// <summary>
 	/// The module's constructor: the fields start at their initial values, then the load runs on
@@ -83,25 +83,25 @@ internal partial class Module1
 
 	/// <summary>The module has per-process start-up work: the process exit list.</summary>
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal static bool ht()
+	internal static bool HasPerProcessStartup()
 	{
 		return true;
 	}
 
 	/// <summary>A managed module has no native initializers.</summary>
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal static bool hu()
+	internal static bool HasNativeInitializers()
 	{
 		return false;
 	}
 
 	/// <summary>Runs the default domain's callback; the default domain is the only one here.</summary>
-	internal unsafe static void hx()
+	internal unsafe static void RunDefaultDomainCallback()
 	{
 		DefaultDomainCallback(null);
 	}
 
-	internal unsafe static void ir()
+	internal unsafe static void RunUninitializeNative()
 	{
 		UninitializeNative(null);
 	}
@@ -110,9 +110,9 @@ internal partial class Module1
 	/// The load, in four stages. Each stage first sets the message a failure reports, then its
 	/// progress goes Started and, once its work is done, Finished.
 	/// </summary>
-	internal unsafe static void io(LanguageSupport* support)
+	internal unsafe static void RunLoadStages(LanguageSupport* support)
 	{
-		SetHandleMessage((av*)support, "The C++ module failed to load during default appdomain initialization.\n");
+		SetHandleMessage((HandleSlot*)support, "The C++ module failed to load during default appdomain initialization.\n");
 		s_firstProgress = Progress.Started;
 		s_startupFlag = AppDomain.CurrentDomain.IsDefaultAppDomain();
 		if (s_startupFlag)
@@ -121,34 +121,34 @@ internal partial class Module1
 		}
 		s_firstProgress = Progress.Finished;
 
-		// Native initialization has nothing to run: hu() is false.
-		SetHandleMessage((av*)support, "The C++ module failed to load during native initialization.\n");
+		// Native initialization has nothing to run: HasNativeInitializers() is false.
+		SetHandleMessage((HandleSlot*)support, "The C++ module failed to load during native initialization.\n");
 		s_secondProgress = Progress.Started;
 		s_secondProgress = Progress.Finished;
 
-		SetHandleMessage((av*)support, "The C++ module failed to load during process initialization.\n");
+		SetHandleMessage((HandleSlot*)support, "The C++ module failed to load during process initialization.\n");
 		s_thirdProgress = Progress.Started;
 		if (NeedsNativeInitialization())
 		{
 			_initatexit_m();
-			dp = true;
+			s_perProcessInitialized = true;
 		}
 		s_thirdProgress = Progress.Finished;
 
-		SetHandleMessage((av*)support, "The C++ module failed to load during appdomain initialization.\n");
+		SetHandleMessage((HandleSlot*)support, "The C++ module failed to load during appdomain initialization.\n");
 		s_fourthProgress = Progress.Started;
 		_initatexit_app_domain();
 		s_fourthProgress = Progress.Finished;
 
 		s_loadCompleted = 1;
-		dm = true;
+		s_initialized = true;
 		RegisterUnloadEvents(support);
 	}
 
 	/// <summary>
 	/// Keeps the lock object through a GCHandle whose IntPtr s_lockHandle holds.
 	/// </summary>
-	internal unsafe static void je(object value)
+	internal unsafe static void SetLockHandleTarget(object value)
 	{
 		if (s_lockHandle == null)
 		{
@@ -161,13 +161,13 @@ internal partial class Module1
 		}
 	}
 
-	internal static object jf()
+	internal static object GetLockObject()
 	{
 		ValueType handle = GetLockHandle();
 		return handle == null ? null : ((GCHandle)handle).Target;
 	}
 
-	internal unsafe static void jg()
+	internal unsafe static void FreeLockHandle()
 	{
 		ValueType handle = GetLockHandle();
 		if (handle != null)
@@ -179,7 +179,7 @@ internal partial class Module1
 
 	internal unsafe static void _exit_callback()
 	{
-		RunExitList(ref fv, ref fz, ref fw);
+		RunExitList(ref __onexitbegin_m, ref __onexitend_m, ref __exit_list_size_m);
 	}
 
 	internal unsafe static void _app_exit_callback()
@@ -226,7 +226,7 @@ internal partial class Module1
 	}
 }
 
-namespace j
+namespace CrtImplementationDetails
 {
 	internal enum Progress
 	{
@@ -239,7 +239,7 @@ namespace j
 	/// One 64-bit slot that holds a GCHandle.
 	/// </summary>
 	[StructLayout(LayoutKind.Sequential)]
-	internal struct av
+	internal struct HandleSlot
 	{
 #pragma warning disable 169
 		private long m_handle;
@@ -253,7 +253,7 @@ namespace j
 	internal struct LanguageSupport
 	{
 #pragma warning disable 169
-		private av m_message;
+		private HandleSlot m_message;
 #pragma warning restore 169
 	}
 

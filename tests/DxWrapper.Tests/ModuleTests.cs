@@ -1,6 +1,6 @@
 using System;
 using System.Threading;
-using j;
+using CrtImplementationDetails;
 using Xunit;
 
 public class ModuleTests
@@ -27,11 +27,11 @@ public class ModuleTests
             new[] { Module1.s_firstProgress, Module1.s_secondProgress, Module1.s_thirdProgress, Module1.s_fourthProgress });
         Assert.Equal(AppDomain.CurrentDomain.IsDefaultAppDomain(), Module1.s_startupFlag);
         Assert.Contains(new EventHandler(Module1.DomainUnload), ModuleUninitializer._ModuleUninitializer.m_handlers);
-        Assert.Equal(1, Module1.dq);
-        Assert.True(Module1.dp);
+        Assert.Equal(1, Module1.s_userCount);
+        Assert.True(Module1.s_perProcessInitialized);
         Assert.False(Module1.NeedsNativeInitialization());
-        Assert.True(Module1.fv != null && Module1.fz == Module1.fv);
-        Assert.Equal(32uL, Module1.fw);
+        Assert.True(Module1.__onexitbegin_m != null && Module1.__onexitend_m == Module1.__onexitbegin_m);
+        Assert.Equal(32uL, Module1.__exit_list_size_m);
         Assert.True(Module1.__onexitbegin_app_domain != null && Module1.__onexitend_app_domain == Module1.__onexitbegin_app_domain);
         Assert.Equal(32uL, Module1.__exit_list_size_app_domain);
         Assert.True(Module1.HasLock());
@@ -58,7 +58,7 @@ public class ModuleTests
         s_appExitRuns = 0;
         s_processExitRuns = 0;
         Append(ref Module1.__onexitend_app_domain, &OnAppExit);
-        Append(ref Module1.fz, &OnProcessExit);
+        Append(ref Module1.__onexitend_m, &OnProcessExit);
         try
         {
             Module1.DomainUnload(null, EventArgs.Empty);
@@ -66,9 +66,9 @@ public class ModuleTests
             Assert.Equal(1, s_appExitRuns);
             // The process list ran once, after the app domain's list.
             Assert.Equal(11, s_processExitRuns);
-            Assert.Equal(0, Module1.dq);
-            Assert.False(Module1.dp);
-            Assert.True(Module1.__onexitbegin_app_domain == null && Module1.fv == null);
+            Assert.Equal(0, Module1.s_userCount);
+            Assert.False(Module1.s_perProcessInitialized);
+            Assert.True(Module1.__onexitbegin_app_domain == null && Module1.__onexitbegin_m == null);
             Assert.False(Module1.HasLock());
         }
         finally
@@ -76,7 +76,7 @@ public class ModuleTests
             // The module's start again, for the tests that follow.
             Module1.InitializeModule();
         }
-        Assert.Equal(1, Module1.dq);
+        Assert.Equal(1, Module1.s_userCount);
         Assert.Equal(2, Module1.s_lockRefCount);
     }
 
@@ -92,10 +92,10 @@ public class ModuleTests
             Assert.False(Module1.TryEnterLock());
             Assert.False(Module1.TryExitLock());
             Module1.AddLockReference();
-            object first = Module1.jf();
+            object first = Module1.GetLockObject();
             Assert.NotNull(first);
             Module1.AddLockReference();
-            Assert.Same(first, Module1.jf());
+            Assert.Same(first, Module1.GetLockObject());
             Assert.True(Module1.TryEnterLock());
             Assert.True(Monitor.IsEntered(first));
             Assert.True(Module1.TryExitLock());
@@ -107,7 +107,7 @@ public class ModuleTests
             Assert.True(Module1.s_lockHandle == null);
             Assert.False(Module1.TryEnterLock());
             Module1.AddLockReference();
-            Assert.NotSame(first, Module1.jf());
+            Assert.NotSame(first, Module1.GetLockObject());
             Module1.ReleaseLockReference();
         }
         finally
@@ -123,10 +123,10 @@ public class ModuleTests
         LanguageSupport support = default(LanguageSupport);
         Module1.ConstructLanguageSupport(&support);
         Assert.True(*(long*)&support != 0);
-        Assert.Null(Module1.GetHandleMessage((av*)&support));
-        Module1.SetHandleMessage((av*)&support, "stage one");
-        Module1.SetHandleMessage((av*)&support, "stage two");
-        Assert.Equal("stage two", Module1.GetHandleMessage((av*)&support));
+        Assert.Null(Module1.GetHandleMessage((HandleSlot*)&support));
+        Module1.SetHandleMessage((HandleSlot*)&support, "stage one");
+        Module1.SetHandleMessage((HandleSlot*)&support, "stage two");
+        Assert.Equal("stage two", Module1.GetHandleMessage((HandleSlot*)&support));
         Module1.DestructLanguageSupport(&support);
         Assert.Equal(0L, *(long*)&support);
     }
