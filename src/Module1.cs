@@ -9,6 +9,7 @@ using System.Runtime.InteropServices;
 using System.Security;
 using System.Windows.Input;
 using Debug = SpaceClaim.Debug;
+using Keys = System.Windows.Forms.Keys;
 using MouseButtons = System.Windows.Forms.MouseButtons;
 
 internal partial class Module1
@@ -244,26 +245,16 @@ internal partial class Module1
 	/// </summary>
 	internal static MouseButtons ToFormsMouseButtons(MouseEventArgs e)
 	{
-		int buttons = 0;
-		int leftButton;
-		if (e.LeftButton != MouseButtonState.Pressed)
-		{
-			leftButton = buttons;
-		}
-		else
-		{
-			leftButton = 1048576;
-		}
-		buttons = leftButton;
+		MouseButtons buttons = e.LeftButton == MouseButtonState.Pressed ? MouseButtons.Left : MouseButtons.None;
 		if (e.RightButton == MouseButtonState.Pressed)
 		{
-			buttons |= 2097152;
+			buttons |= MouseButtons.Right;
 		}
 		if (e.MiddleButton == MouseButtonState.Pressed)
 		{
-			buttons |= 4194304;
+			buttons |= MouseButtons.Middle;
 		}
-		return (MouseButtons)buttons;
+		return buttons;
 	}
 
 	/// <summary>
@@ -272,26 +263,16 @@ internal partial class Module1
 	/// </summary>
 	internal static MouseButtons ToFormsMouseButtons(MouseButtonEventArgs e)
 	{
-		int buttons = 0;
-		int leftButton;
-		if (e.ChangedButton != MouseButton.Left)
-		{
-			leftButton = buttons;
-		}
-		else
-		{
-			leftButton = 1048576;
-		}
-		buttons = leftButton;
+		MouseButtons buttons = e.ChangedButton == MouseButton.Left ? MouseButtons.Left : MouseButtons.None;
 		if (e.ChangedButton == MouseButton.Right)
 		{
-			buttons |= 2097152;
+			buttons |= MouseButtons.Right;
 		}
 		if (e.ChangedButton == MouseButton.Middle)
 		{
-			buttons |= 4194304;
+			buttons |= MouseButtons.Middle;
 		}
-		return (MouseButtons)buttons;
+		return buttons;
 	}
 
 	/// <summary>
@@ -301,12 +282,12 @@ internal partial class Module1
 	/// </summary>
 	internal static System.Windows.Forms.KeyEventArgs ToFormsSystemKeyEventArgs(global::System.Windows.Input.KeyEventArgs e)
 	{
-		int keyData = 0;
+		Keys keyData = Keys.None;
 		bool isSystemKey = e.Key == System.Windows.Input.Key.System;
 		Debug.Assert(isSystemKey, string.Format("Key: {0}", e.Key));
 		if (e.SystemKey == System.Windows.Input.Key.LeftAlt || e.SystemKey == System.Windows.Input.Key.RightAlt)
 		{
-			keyData = 18;
+			keyData = Keys.Menu;
 		}
 		else
 		{
@@ -316,17 +297,17 @@ internal partial class Module1
 		// Control 131072, Alt 262144. Alt held on its own therefore gives 18 | 262144 = 262162.
 		if (System.Windows.Input.Keyboard.IsKeyDown(System.Windows.Input.Key.LeftShift) || System.Windows.Input.Keyboard.IsKeyDown(System.Windows.Input.Key.RightShift))
 		{
-			keyData |= 65536;
+			keyData |= Keys.Shift;
 		}
 		if (System.Windows.Input.Keyboard.IsKeyDown(System.Windows.Input.Key.LeftCtrl) || System.Windows.Input.Keyboard.IsKeyDown(System.Windows.Input.Key.RightCtrl))
 		{
-			keyData |= 131072;
+			keyData |= Keys.Control;
 		}
 		if (System.Windows.Input.Keyboard.IsKeyDown(System.Windows.Input.Key.LeftAlt) || System.Windows.Input.Keyboard.IsKeyDown(System.Windows.Input.Key.RightAlt))
 		{
-			keyData |= 262144;
+			keyData |= Keys.Alt;
 		}
-		return new System.Windows.Forms.KeyEventArgs((System.Windows.Forms.Keys)(keyData));
+		return new System.Windows.Forms.KeyEventArgs(keyData);
 	}
 
 	/// <summary>
@@ -336,54 +317,54 @@ internal partial class Module1
 	/// </summary>
 	internal static System.Windows.Forms.KeyEventArgs ToFormsKeyEventArgs(global::System.Windows.Input.KeyEventArgs e)
 	{
-		int keyData;
+		Keys keyData;
 		if (e.Key == System.Windows.Input.Key.LeftCtrl || e.Key == System.Windows.Input.Key.RightCtrl)
 		{
-			keyData = 17;
+			keyData = Keys.ControlKey;
 		}
 		else if (e.Key == System.Windows.Input.Key.LeftShift || e.Key == System.Windows.Input.Key.RightShift)
 		{
-			keyData = 16;
+			keyData = Keys.ShiftKey;
 		}
 		else if (e.Key == System.Windows.Input.Key.LeftAlt || e.Key == System.Windows.Input.Key.RightAlt)
 		{
-			keyData = 18;
+			keyData = Keys.Menu;
 		}
 		else if (e.SystemKey == System.Windows.Input.Key.LeftCtrl || e.SystemKey == System.Windows.Input.Key.RightCtrl)
 		{
-			keyData = 17;
+			keyData = Keys.ControlKey;
 		}
 		else if (e.SystemKey == System.Windows.Input.Key.LeftShift || e.SystemKey == System.Windows.Input.Key.RightShift)
 		{
-			keyData = 16;
+			keyData = Keys.ShiftKey;
 		}
 		else if (e.SystemKey == System.Windows.Input.Key.LeftAlt || e.SystemKey == System.Windows.Input.Key.RightAlt)
 		{
-			keyData = 18;
+			keyData = Keys.Menu;
 		}
 		else if (e.Key == System.Windows.Input.Key.System)
 		{
-			keyData = System.Windows.Input.KeyInterop.VirtualKeyFromKey(e.SystemKey);
+			keyData = (Keys)System.Windows.Input.KeyInterop.VirtualKeyFromKey(e.SystemKey);
 		}
 		else
 		{
-			keyData = System.Windows.Input.KeyInterop.VirtualKeyFromKey(e.Key);
+			keyData = (Keys)System.Windows.Input.KeyInterop.VirtualKeyFromKey(e.Key);
 		}
 		// The modifier bits are ORed onto the key code, so a press of Ctrl alone gives 17 | 131072
 		// = 131089.
 		if (System.Windows.Input.Keyboard.IsKeyDown(System.Windows.Input.Key.LeftShift) || System.Windows.Input.Keyboard.IsKeyDown(System.Windows.Input.Key.RightShift))
 		{
-			keyData |= 65536;
+			keyData |= Keys.Shift;
 		}
 		if (System.Windows.Input.Keyboard.IsKeyDown(System.Windows.Input.Key.LeftCtrl) || System.Windows.Input.Keyboard.IsKeyDown(System.Windows.Input.Key.RightCtrl))
 		{
-			keyData |= 131072;
+			keyData |= Keys.Control;
 		}
 		if (System.Windows.Input.Keyboard.IsKeyDown(System.Windows.Input.Key.LeftAlt) || System.Windows.Input.Keyboard.IsKeyDown(System.Windows.Input.Key.RightAlt))
 		{
-			keyData |= 262144;
+			keyData |= Keys.Alt;
 		}
-		return new System.Windows.Forms.KeyEventArgs((System.Windows.Forms.Keys)(keyData));
+		return new System.Windows.Forms.KeyEventArgs(keyData);
 	}
 
 	/// <summary>
@@ -449,16 +430,13 @@ internal partial class Module1
 	internal unsafe static long WndProc(HWND__* hWnd, uint uMsg, ulong wParam, long lParam)
 	{
 		if (uMsg == 126)
-		{	
+		{
 			// The flag is set before the images are invalidated, so any redraw they trigger
 			// already sees that the Direct3D objects must be rebuilt for the new display mode.
 			WpfImage.m_deleteD3D = true;
+			foreach (WpfImage item in WpfImage.m_images)
 			{
-				foreach (WpfImage item in WpfImage.m_images)
-				{
-					item.Invalidate();
-				}
-				return DefWindowProcW(hWnd, uMsg, wParam, lParam);
+				item.Invalidate();
 			}
 		}
 		return DefWindowProcW(hWnd, uMsg, wParam, lParam);
@@ -896,10 +874,10 @@ internal partial class Module1
 	{
 		int result = 0;
 		// Returns 0, and allocates nothing, when no lock could be set up.
-		if (InitializeLock() == true)
+		if (InitializeLock())
 		{
 			IntPtr memory = Marshal.AllocHGlobal(256);
-			__onexitbegin_m = (delegate*<void>*)EncodePointer(memory.ToPointer());
+			__onexitbegin_m = EncodePointer(memory.ToPointer());
 			__onexitend_m = __onexitbegin_m;
 			__exit_list_size_m = 32uL;
 			result = 1;
@@ -915,10 +893,10 @@ internal partial class Module1
 	[DebuggerStepThrough]
 	internal unsafe static int _initatexit_app_domain()
 	{
-		if (InitializeLock() == true)
+		if (InitializeLock())
 		{
 			IntPtr memory = Marshal.AllocHGlobal(256);
-			__onexitbegin_app_domain = (delegate*<void>*)EncodePointer(memory.ToPointer());
+			__onexitbegin_app_domain = EncodePointer(memory.ToPointer());
 			__onexitend_app_domain = __onexitbegin_app_domain;
 			__exit_list_size_app_domain = 32uL;
 		}
