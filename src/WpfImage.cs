@@ -113,28 +113,24 @@ public unsafe partial class WpfImage : IDisposable
     [return: MarshalAs(UnmanagedType.U1)]
     private bool GetCanvasSize(int* width, int* height)
     {
-        System.Windows.Interop.HwndTarget hwndTarget;
-        int num;
-        int num2;
         PresentationSource presentationSource = PresentationSource.FromVisual(m_container);
         if (presentationSource != null)
         {
-            if ((hwndTarget = (presentationSource.CompositionTarget as HwndTarget)) != null)
+            HwndTarget hwndTarget = presentationSource.CompositionTarget as HwndTarget;
+            if (hwndTarget != null)
             {
                 m_scaleX = hwndTarget.TransformToDevice.M11;
                 m_scaleY = hwndTarget.TransformToDevice.M22;
             }
             // Adding 0.5 before the cast rounds to the nearest pixel, for example 100.3 DIPs at
             // scale 1.25 gives 125.375, which becomes 125. Negative results are clamped to 0.
-            num = (int)(m_container.ActualWidth * m_scaleX + 0.5);
-            *width = num;
-            if (num < 0)
+            *width = (int)(m_container.ActualWidth * m_scaleX + 0.5);
+            if (*width < 0)
             {
                 *width = 0;
             }
-            num2 = (int)(m_container.ActualHeight * m_scaleY + 0.5);
-            *height = num2;
-            if (num2 < 0)
+            *height = (int)(m_container.ActualHeight * m_scaleY + 0.5);
+            if (*height < 0)
             {
                 *height = 0;
             }
@@ -322,13 +318,13 @@ public unsafe partial class WpfImage : IDisposable
         set
         {
             m_cursor = value;
-            System.Windows.Input.Cursor value2 = null;
-            if (!m_cursors.TryGetValue(value, out value2))
+            System.Windows.Input.Cursor cursor;
+            if (!m_cursors.TryGetValue(value, out cursor))
             {
-                value2 = CursorInteropHelper.Create(new SafeCursorHandle(value.Handle));
-                m_cursors.Add(value, value2);
+                cursor = CursorInteropHelper.Create(new SafeCursorHandle(value.Handle));
+                m_cursors.Add(value, cursor);
             }
-            m_container.Cursor = value2;
+            m_container.Cursor = cursor;
         }
     }
 
@@ -364,7 +360,7 @@ public unsafe partial class WpfImage : IDisposable
         [return: MarshalAs(UnmanagedType.U1)]
         get
         {
-            return (object)Keyboard.FocusedElement == m_host;
+            return Keyboard.FocusedElement == m_host;
         }
     }
 
@@ -401,14 +397,14 @@ public unsafe partial class WpfImage : IDisposable
     /// </summary>
     public Rectangle RectangleToScreen(Rectangle rect)
     {
-        System.Windows.Point windowPoint = new System.Windows.Point(rect.Left, rect.Top);
-        System.Windows.Point windowPoint2 = new System.Windows.Point(rect.Right, rect.Bottom);
+        System.Windows.Point topLeft = new System.Windows.Point(rect.Left, rect.Top);
+        System.Windows.Point bottomRight = new System.Windows.Point(rect.Right, rect.Bottom);
         Matrix transformFromDevice = PresentationSource.FromVisual(m_container).CompositionTarget.TransformFromDevice;
-        windowPoint = transformFromDevice.Transform(windowPoint);
-        windowPoint = m_container.PointToScreen(windowPoint);
-        windowPoint2 = transformFromDevice.Transform(windowPoint2);
-        windowPoint2 = m_container.PointToScreen(windowPoint2);
-        return new Rectangle((int)windowPoint.X, (int)windowPoint.Y, (int)(windowPoint2.X - windowPoint.X), (int)(windowPoint2.Y - windowPoint.Y));
+        topLeft = transformFromDevice.Transform(topLeft);
+        topLeft = m_container.PointToScreen(topLeft);
+        bottomRight = transformFromDevice.Transform(bottomRight);
+        bottomRight = m_container.PointToScreen(bottomRight);
+        return new Rectangle((int)topLeft.X, (int)topLeft.Y, (int)(bottomRight.X - topLeft.X), (int)(bottomRight.Y - topLeft.Y));
     }
 
     /// <summary>
@@ -529,8 +525,8 @@ public unsafe partial class WpfImage : IDisposable
     [return: MarshalAs(UnmanagedType.U1)]
     public bool SetPaintOnRequest([MarshalAs(UnmanagedType.U1)] bool paintOnRequest)
     {
-        bool paintOnRequest2 = m_paintOnRequest;
-        if (paintOnRequest2 != paintOnRequest)
+        bool previous = m_paintOnRequest;
+        if (previous != paintOnRequest)
         {
             m_paintOnRequest = paintOnRequest;
             if (paintOnRequest)
@@ -542,7 +538,7 @@ public unsafe partial class WpfImage : IDisposable
                 CompositionTarget.Rendering += m_compositionTargetRendering;
             }
         }
-        return paintOnRequest2;
+        return previous;
     }
 
     /// <summary>
@@ -568,12 +564,10 @@ public unsafe partial class WpfImage : IDisposable
     /// </summary>
     internal void RefreshRender()
     {
-        int refreshCnt = m_refreshCnt;
-        if (refreshCnt > 0)
+        if (m_refreshCnt > 0)
         {
-            int num = refreshCnt - 1;
-            m_refreshCnt = num;
-            if (num == 0)
+            m_refreshCnt--;
+            if (m_refreshCnt == 0)
             {
                 Render();
             }
@@ -586,12 +580,10 @@ public unsafe partial class WpfImage : IDisposable
     /// </summary>
     internal void InvalidateRender()
     {
-        int invalidateCnt = m_invalidateCnt;
-        if (invalidateCnt > 0)
+        if (m_invalidateCnt > 0)
         {
-            int num = invalidateCnt - 1;
-            m_invalidateCnt = num;
-            if (num == 0)
+            m_invalidateCnt--;
+            if (m_invalidateCnt == 0)
             {
                 Render();
             }
@@ -609,8 +601,8 @@ public unsafe partial class WpfImage : IDisposable
         {
             System.Windows.Point position = e.GetPosition(m_container);
             position = PresentationSource.FromVisual(m_container).CompositionTarget.TransformToDevice.Transform(position);
-            System.Windows.Forms.MouseEventArgs e2 = new System.Windows.Forms.MouseEventArgs(Module1.ToFormsMouseButtons(e), 0, (int)position.X, (int)position.Y, 0);
-            m_interop.OnMouseEnter(e2);
+            System.Windows.Forms.MouseEventArgs mouseEventArgs = new System.Windows.Forms.MouseEventArgs(Module1.ToFormsMouseButtons(e), 0, (int)position.X, (int)position.Y, 0);
+            m_interop.OnMouseEnter(mouseEventArgs);
         }
     }
 
@@ -620,8 +612,8 @@ public unsafe partial class WpfImage : IDisposable
         {
             System.Windows.Point position = e.GetPosition(m_container);
             position = PresentationSource.FromVisual(m_container).CompositionTarget.TransformToDevice.Transform(position);
-            System.Windows.Forms.MouseEventArgs e2 = new System.Windows.Forms.MouseEventArgs(Module1.ToFormsMouseButtons(e), 0, (int)position.X, (int)position.Y, 0);
-            m_interop.OnMouseMove(e2);
+            System.Windows.Forms.MouseEventArgs mouseEventArgs = new System.Windows.Forms.MouseEventArgs(Module1.ToFormsMouseButtons(e), 0, (int)position.X, (int)position.Y, 0);
+            m_interop.OnMouseMove(mouseEventArgs);
         }
     }
 
@@ -634,10 +626,10 @@ public unsafe partial class WpfImage : IDisposable
             m_host.Focus();
             System.Windows.Point position = e.GetPosition(m_container);
             position = PresentationSource.FromVisual(m_container).CompositionTarget.TransformToDevice.Transform(position);
-            System.Windows.Forms.MouseEventArgs e2 = new System.Windows.Forms.MouseEventArgs(Module1.ToFormsMouseButtons(e), 0, (int)position.X, (int)position.Y, 0);
+            System.Windows.Forms.MouseEventArgs mouseEventArgs = new System.Windows.Forms.MouseEventArgs(Module1.ToFormsMouseButtons(e), 0, (int)position.X, (int)position.Y, 0);
             // Saved for OnMouseUp, which picks click or double click from the value.
             m_clickCount = e.ClickCount;
-            m_interop.OnMouseDown(e2);
+            m_interop.OnMouseDown(mouseEventArgs);
         }
     }
 
@@ -668,8 +660,8 @@ public unsafe partial class WpfImage : IDisposable
         {
             System.Windows.Point position = e.GetPosition(m_container);
             position = PresentationSource.FromVisual(m_container).CompositionTarget.TransformToDevice.Transform(position);
-            System.Windows.Forms.MouseEventArgs e2 = new System.Windows.Forms.MouseEventArgs(Module1.ToFormsMouseButtons(e), 0, (int)position.X, (int)position.Y, e.Delta);
-            m_interop.OnMouseWheel(e2);
+            System.Windows.Forms.MouseEventArgs mouseEventArgs = new System.Windows.Forms.MouseEventArgs(Module1.ToFormsMouseButtons(e), 0, (int)position.X, (int)position.Y, e.Delta);
+            m_interop.OnMouseWheel(mouseEventArgs);
         }
     }
 
