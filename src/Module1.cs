@@ -280,7 +280,7 @@ internal partial class Module1
 	/// Keys.Menu (18); any other system key asserts and leaves key code 0, which still carries the
 	/// modifier bits.
 	/// </summary>
-	internal static System.Windows.Forms.KeyEventArgs ToFormsSystemKeyEventArgs(global::System.Windows.Input.KeyEventArgs e)
+	internal static System.Windows.Forms.KeyEventArgs ToFormsSystemKeyEventArgs(System.Windows.Input.KeyEventArgs e)
 	{
 		Keys keyData = Keys.None;
 		bool isSystemKey = e.Key == System.Windows.Input.Key.System;
@@ -315,7 +315,7 @@ internal partial class Module1
 	/// and 18, checked on Key first and then on SystemKey. This matches Forms, which reports
 	/// ControlKey, ShiftKey and Menu.
 	/// </summary>
-	internal static System.Windows.Forms.KeyEventArgs ToFormsKeyEventArgs(global::System.Windows.Input.KeyEventArgs e)
+	internal static System.Windows.Forms.KeyEventArgs ToFormsKeyEventArgs(System.Windows.Input.KeyEventArgs e)
 	{
 		Keys keyData;
 		if (e.Key == System.Windows.Input.Key.LeftCtrl || e.Key == System.Windows.Input.Key.RightCtrl)
@@ -597,11 +597,11 @@ internal partial class Module1
 	{
 		// Runs at most once, and only after loading completed: the Interlocked.Exchange lets just
 		// the first caller past, even when unload events fire more than once or at the same time.
-		if (s_loadCompleted != 0 && global::System.Threading.Interlocked.Exchange(ref s_unloadStarted, 1) == 0)
+		if (s_loadCompleted != 0 && System.Threading.Interlocked.Exchange(ref s_unloadStarted, 1) == 0)
 		{
 			// The decrement happens before the exit callbacks run. Only the caller that brings the
 			// user count to zero performs the final native teardown.
-			bool isLastUser = global::System.Threading.Interlocked.Decrement(ref s_userCount) == 0;
+			bool isLastUser = System.Threading.Interlocked.Decrement(ref s_userCount) == 0;
 			RunAppExitCallback();
 			if (isLastUser)
 			{
@@ -619,7 +619,7 @@ internal partial class Module1
 		// wrapped so the original load failure is kept as the inner exception.
 		try
 		{
-			bool isLastUser = global::System.Threading.Interlocked.Decrement(ref s_userCount) == 0;
+			bool isLastUser = System.Threading.Interlocked.Decrement(ref s_userCount) == 0;
 			RunAppExitCallback();
 			if (isLastUser)
 			{
@@ -671,7 +671,7 @@ internal partial class Module1
 			}
 			finally
 			{
-				global::System.Threading.Interlocked.Increment(ref s_userCount);
+				System.Threading.Interlocked.Increment(ref s_userCount);
 				isCounted = true;
 			}
 			RunLoadStages(support);
@@ -805,14 +805,14 @@ internal partial class Module1
 	[DebuggerStepThrough]
 	internal static void EnterLock()
 	{
-		global::System.Threading.Monitor.Enter(GetLockObject());
+		System.Threading.Monitor.Enter(GetLockObject());
 	}
 
 	[SecurityCritical]
 	[DebuggerStepThrough]
 	internal static void ExitLock()
 	{
-		global::System.Threading.Monitor.Exit(GetLockObject());
+		System.Threading.Monitor.Exit(GetLockObject());
 	}
 
 	/// <summary>

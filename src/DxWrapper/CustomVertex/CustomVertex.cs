@@ -173,7 +173,7 @@ namespace DxWrapper.CustomVertex {
 
 	#endregion
 
-	#region PositionTextured 4
+	#region PositionTextured4
 
 	/// <summary>
 	/// Position is followed by four 2D texture sets, 12 + 4 × 8 = 44 bytes per vertex; the Texture4

@@ -13,7 +13,7 @@ namespace DxWrapper.Generic
 {
 	public class GraphicsBuffer<T> : GraphicsBuffer where T : struct
 	{
-		#region  Disposable    /
+		#region Disposable
 		private void OnMyDispose() {
 			OnMyDisposeManaged();
 		}
